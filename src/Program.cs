@@ -1,0 +1,13 @@
+using System;
+using System.Windows.Forms;
+
+namespace CS_Flip_ML029
+{
+    static class Program
+    {
+        [STAThread]
+        static void Main() {
+            Application.Run(new Form1());
+        }
+    }
+}
