@@ -91,7 +91,10 @@ namespace CS_Flip_ML029.Tests
         public static XDocument Model() {
             for (int i = 0; ; i++) {
                 try {
-                    return XDocument.Load(ModelPath);
+                    // Shares writing, so that the stand-in may write the model while the test reads it.
+                    using (FileStream file = new FileStream(ModelPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)) {
+                        return XDocument.Load(file);
+                    }
                 } catch (Exception) when (i < 20) {
                     Thread.Sleep(20);
                 }
