@@ -10,7 +10,13 @@ namespace cs_net_lib
     {
         public UIHelp(Form form, HelpProvider helpProvider, string tool) {
             helpProvider.HelpNamespace = Page(tool);
-            helpProvider.SetShowHelp(form, true);
+            form.KeyPreview = true;
+            form.KeyDown += (sender, e) => {
+                if (e.KeyCode == Keys.F1 && !e.Handled) {
+                    Help.ShowHelp(form, helpProvider.HelpNamespace);
+                    e.Handled = true;
+                }
+            };
         }
 
         /// <summary>As above, and the help of the save/load strip points at the same page.</summary>
