@@ -357,8 +357,8 @@ namespace Tekla.Structures.Model
             base.Save(e);
             e.SetAttributeValue("start", Store.ToGlobal(this.StartPoint));
             e.SetAttributeValue("end", Store.ToGlobal(this.EndPoint));
-            e.SetAttributeValue("startOffset", Store.Text(new Point(this.StartPointOffset.Dx, this.StartPointOffset.Dy, this.StartPointOffset.Dz)));
-            e.SetAttributeValue("endOffset", Store.Text(new Point(this.EndPointOffset.Dx, this.EndPointOffset.Dy, this.EndPointOffset.Dz)));
+            e.SetAttributeValue("startOffset", Store.Text(this.StartPointOffset));
+            e.SetAttributeValue("endOffset", Store.Text(this.EndPointOffset));
         }
 
         /// <summary>Origin at the start point, AxisX toward the end, AxisY the global Z (X for a vertical part) made square to AxisX.</summary>
