@@ -90,6 +90,9 @@ namespace Tekla.Structures.Dialog.UIControls
         }
 
         private new void Load() {
+            if (!File.Exists(this.FileName)) {
+                return;
+            }
             Dictionary<string, Control> bound = this.Bound();
             foreach (string line in File.ReadAllLines(this.FileName)) {
                 string[] pair = line.Split(new[] { '=' }, 2);
