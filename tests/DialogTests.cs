@@ -8,7 +8,7 @@ using Xunit;
 
 namespace CS_Flip_ML029.Tests
 {
-    /// <summary>The dialog's own services: start, texts, position, save/load, close and the host's exit.</summary>
+    /// <summary>The dialog's own services: start, texts, position, save/load, help, close and the host's exit.</summary>
     public class DialogTests
     {
         [Fact]
@@ -70,6 +70,29 @@ namespace CS_Flip_ML029.Tests
                 Assert.Equal(new object[] { 1, true, true, 2 }, new object[] { type.SelectedIndex, swap.Checked, swap.Enabled, tabs.SelectedIndex });
                 string saved = Path.Combine(Path.GetDirectoryName(Host.ModelPath), "mine.Form1");
                 Assert.Equal(12, File.ReadAllLines(saved).Length);
+            }
+        }
+
+        [Fact]
+        public void F1OpensTheHelpPageOfTheTool() {
+            string viewer = Path.Combine(Path.GetTempPath(), "ml029-viewer-" + Guid.NewGuid().ToString("N"));
+            string opened = viewer + ".log";
+            File.WriteAllText(viewer, "#!/bin/sh\necho \"$@\" > " + opened + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + viewer).WaitForExit();
+            Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
+            try {
+                using (Form1 form = Host.Open()) {
+                    // F1 reaches the focused control as the window system hands it a key (SendKeys needs a window manager).
+                    Control focused = form.ActiveControl;
+                    object[] key = { Message.Create(focused.Handle, 0x100, (IntPtr)Keys.F1, IntPtr.Zero) };
+                    typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(focused, key);
+                    Assert.True(Host.WaitFor(() => File.Exists(opened) && File.ReadAllText(opened).Length > 0));
+                    Assert.Equal(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ML029.html"), File.ReadAllText(opened).Trim());
+                }
+            } finally {
+                Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", null);
+                File.Delete(viewer);
+                File.Delete(opened);
             }
         }
 
