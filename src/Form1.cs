@@ -1220,9 +1220,9 @@ namespace CS_Flip_ML029
                 // edge.
                 LineSegment Edge = new LineSegment(List_Point[i], List_Point[(i + 1) % List_Point.Count]);
                 double Angle = cs_net_lib.Extensions.Extensions.ToDegree(PickedLine.GetDirectionVector().GetAngleBetween(Edge.GetDirectionVector()));
-                // Angles of 180 degrees or more are folded back by 180, so an edge scores the same
-                // in either direction. Only the line it lies on counts.
-                Angle = cs_net_lib.Compare.GE(Angle, 180.0) ? Angle - 180.0 : Angle;
+                // Angles of 90 degrees or more are folded to 180 less the angle, so an edge scores
+                // the same in either direction. Only the line it lies on counts.
+                Angle = cs_net_lib.Compare.GE(Angle, 90.0) ? 180.0 - Angle : Angle;
                 double LineDistance = cs_net_lib.Geo.GetDistanceBetweenTwoLineSegments2D(PickedLine, Edge);
                 // An edge replaces the current best only when it is no farther and no more skewed
                 // than the best so far. An edge that is closer but more angled does not win.

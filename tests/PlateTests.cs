@@ -86,6 +86,12 @@ namespace CS_Flip_ML029.Tests
                 Assert.Equal(new[] { "1000 0 100", "0 0 100", "0 500 100", "1000 500 100" }, Host.Contour(2));
                 Assert.Equal("BEHIND", Host.Get(2, "depth"));
             }
+            // The second point a little off the edge 0 500 -> 0 0, which runs against the pick.
+            using (Form1 form = Host.Open(Up, "<picks><pick objects='1'/><pick object='1'/><pick point='0 0 0'/><pick point='10 250 0'/></picks>")) {
+                Apply(form, 3);
+                Host.WaitForPicks();
+                Assert.Equal(new[] { "0 0 0", "0 500 0", "1000 500 0", "1000 0 0" }, Host.Contour(1));
+            }
         }
 
         [Fact]
