@@ -17,15 +17,15 @@ namespace CS_Flip_ML029
         public Beam MyBeam;
         public Brep brep;
         public static Model model = null;
-        private Events cd;
+        private Events events;
         public CloseDialog closeDialogDelegate;
 
-        private cs_net_lib.CSLocalization ce;
-        private bool cf;
+        private cs_net_lib.CSLocalization localization;
+        private bool nonTeklaPartFound;
 
         public Events TSEvents {
-            get { return cd; }
-            protected set { cd = value; }
+            get { return events; }
+            protected set { events = value; }
         }
 
         public Form1() {
@@ -53,10 +53,10 @@ namespace CS_Flip_ML029
 
             new cs_net_lib.UIHelp(this, this.helpProvider1, "ML029");
 
-            this.ce = new cs_net_lib.CSLocalization("ML029");
-            this.ce.Localize(this);
+            this.localization = new cs_net_lib.CSLocalization("ML029");
+            this.localization.Localize(this);
 
-            this.cf = false;
+            this.nonTeklaPartFound = false;
         }
 
         public void CloseMyDialog() {
@@ -78,7 +78,7 @@ namespace CS_Flip_ML029
             // dialog.
             Tekla.Structures.TeklaStructures.MainWindow.Activate();
 
-            this.cf = false;
+            this.nonTeklaPartFound = false;
 
             try {
                 ModelObjectEnumerator TempSelections;
@@ -89,12 +89,12 @@ namespace CS_Flip_ML029
                     // An empty selection shows a notice but carries on, so no parts are changed
                     // and changes are still committed.
                     if (TempSelections.GetSize() == 0) {
-                        MessageBox.Show(this.ce.GetText("SelectObjects"));
+                        MessageBox.Show(this.localization.GetText("SelectObjects"));
                     }
                     TempSelector = null;
                 } else {
                     Picker Picker = new Picker();
-                    TempSelections = Picker.PickObjects(Picker.PickObjectsEnum.PICK_N_PARTS, this.ce.GetText("SelectParts"));
+                    TempSelections = Picker.PickObjects(Picker.PickObjectsEnum.PICK_N_PARTS, this.localization.GetText("SelectParts"));
                 }
 
                 List<Beam> TempList_B = new List<Beam>();
@@ -140,15 +140,15 @@ namespace CS_Flip_ML029
                 } else {
                     // Contour plates are always flipped, even in section position mode. There is
                     // no section position handling for plates.
-                    this.StartIonFlip(TempList_B);
-                    this.StartIonFlip(TempList_BR);
+                    this.StartSectionPosition(TempList_B);
+                    this.StartSectionPosition(TempList_BR);
                     this.StartFlip(TempList_CP);
                 }
 
-                // cf is cleared at the start of each run, so the notice reports only parts that
-                // failed in this run.
-                if (this.cf == true) {
-                    MessageBox.Show(this.ce.GetText("NonTaklaPart") + "\n" + this.ce.GetText("ReportPropertyAdded"));
+                // nonTeklaPartFound is cleared at the start of each run, so the notice reports only
+                // parts that failed in this run.
+                if (this.nonTeklaPartFound) {
+                    MessageBox.Show(this.localization.GetText("NonTaklaPart") + "\n" + this.localization.GetText("ReportPropertyAdded"));
                 }
             } catch {
             }
@@ -386,7 +386,7 @@ namespace CS_Flip_ML029
                     string TempS = String.Empty;
                     MyBeam.GetReportProperty("TYPE", ref TempS);
                     if (TempS == String.Empty) {
-                        this.cf = true;
+                        this.nonTeklaPartFound = true;
                     }
                 }
             }
@@ -503,13 +503,13 @@ namespace CS_Flip_ML029
                     string TempS = String.Empty;
                     MyBeam.GetReportProperty("TYPE", ref TempS);
                     if (TempS == String.Empty) {
-                        this.cf = true;
+                        this.nonTeklaPartFound = true;
                     }
                 }
             }
         }
 
-        private void StartIonFlip(List<Beam> List_B) {
+        private void StartSectionPosition(List<Beam> List_B) {
             bool ResetDepth = false;
             bool ResetPlane = false;
             // The reset options are read only in Keep points mode. In Move points mode both stay
@@ -671,14 +671,14 @@ namespace CS_Flip_ML029
                         string TempS = String.Empty;
                         this.MyBeam.GetReportProperty("TYPE", ref TempS);
                         if (TempS == String.Empty) {
-                            this.cf = true;
+                            this.nonTeklaPartFound = true;
                         }
                     }
                 }
             }
         }
 
-        private void StartIonFlip(List<Brep> List_B) {
+        private void StartSectionPosition(List<Brep> List_B) {
             bool ResetDepth = false;
             bool ResetPlane = false;
             // Same Keep points reset rules as the Beam overload.
@@ -820,7 +820,7 @@ namespace CS_Flip_ML029
                         string TempS = String.Empty;
                         this.brep.GetReportProperty("TYPE", ref TempS);
                         if (TempS == String.Empty) {
-                            this.cf = true;
+                            this.nonTeklaPartFound = true;
                         }
                     }
                 }
@@ -1057,12 +1057,12 @@ namespace CS_Flip_ML029
             ThreadStart _PickThread = () => {
                 try {
                     Picker TempPiker = new Picker();
-                    ModelObjectEnumerator TempSelections = TempPiker.PickObjects(Picker.PickObjectsEnum.PICK_N_PARTS, this.ce.GetText("SelectErectionPlates"));
+                    ModelObjectEnumerator TempSelections = TempPiker.PickObjects(Picker.PickObjectsEnum.PICK_N_PARTS, this.localization.GetText("SelectErectionPlates"));
                     List<ContourPlate> TempList = new List<ContourPlate>();
                     while (TempSelections.MoveNext()) {
-                        ContourPlate Getcebar = TempSelections.Current as ContourPlate;
-                        if (Getcebar != null) {
-                            TempList.Add(Getcebar);
+                        ContourPlate Plate = TempSelections.Current as ContourPlate;
+                        if (Plate != null) {
+                            TempList.Add(Plate);
                         }
                     }
 
@@ -1094,7 +1094,7 @@ namespace CS_Flip_ML029
                     return;
                 }
 
-                MessageBox.Show(this.ce.GetText("SelectObjects"));
+                MessageBox.Show(this.localization.GetText("SelectObjects"));
                 return;
             }
 
@@ -1114,7 +1114,7 @@ namespace CS_Flip_ML029
                         if (Plate == null) {
                             // A pick that is not a contour plate gives null and shows a message.
                             // The callback is not called.
-                            MessageBox.Show(this.ce.GetText("请选择一个板件"));
+                            MessageBox.Show(this.localization.GetText("请选择一个板件"));
                         } else {
                             _List.Invoke(_PickedList, Plate);
                         }
@@ -1127,7 +1127,7 @@ namespace CS_Flip_ML029
 
             this.PickPlate(delegate(ContourPlate Plate) {
                 if (Plate == null) {
-                    MessageBox.Show(this.ce.GetText("请选择一个板件"));
+                    MessageBox.Show(this.localization.GetText("请选择一个板件"));
                 } else {
                     _List.Invoke(TempList, Plate);
                 }
@@ -1140,9 +1140,9 @@ namespace CS_Flip_ML029
             List<ContourPlate> TempList = new List<ContourPlate>();
 
             while (TempSelections.MoveNext()) {
-                ContourPlate Getcebar = TempSelections.Current as ContourPlate;
-                if (Getcebar != null) {
-                    TempList.Add(Getcebar);
+                ContourPlate Plate = TempSelections.Current as ContourPlate;
+                if (Plate != null) {
+                    TempList.Add(Plate);
                 }
             }
 
@@ -1156,7 +1156,7 @@ namespace CS_Flip_ML029
             ThreadStart _PickThread = () => {
                 try {
                     Picker _Piker = new Picker();
-                    ContourPlate TempCP = _Piker.PickObject(Picker.PickObjectEnum.PICK_ONE_PART, this.ce.GetText("SelectErectionPlate")) as ContourPlate;
+                    ContourPlate TempCP = _Piker.PickObject(Picker.PickObjectEnum.PICK_ONE_PART, this.localization.GetText("SelectErectionPlate")) as ContourPlate;
                     f.Invoke(TempCP);
                 } catch (Exception ex) {
                     ex.ToString();
@@ -1170,7 +1170,7 @@ namespace CS_Flip_ML029
             ThreadStart _TransformsThread = () => {
                 try {
                     Picker _Piker = new Picker();
-                    var TempCP = _Piker.PickObject(Picker.PickObjectEnum.PICK_ONE_PART, ce.GetText("SelectErectionPlate")) as ContourPlate;
+                    var TempCP = _Piker.PickObject(Picker.PickObjectEnum.PICK_ONE_PART, localization.GetText("SelectErectionPlate")) as ContourPlate;
                     var TempP = _Piker.PickPoint();
                     var TempP2 = _Piker.PickPoint();
 

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace CS_Flip_ML029.Tests
 {
-    /// <summary>The Section position tab: RunTool with mode 1, StartIonFlip, and the SetPlane it rests on.</summary>
+    /// <summary>The Section position tab: RunTool with mode 1, StartSectionPosition, and the SetPlane it rests on.</summary>
     public class SectionTests
     {
         /// <summary>A part along global X whose section position line runs 50 above and 30 beside it: locally Y 50, Z -30.</summary>
