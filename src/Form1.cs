@@ -163,12 +163,12 @@ namespace CS_Flip_ML029
             for (int i = 0; i < List_P.Count; i++) {
                 ContourPlate MyPlate = List_P[i];
                 
-                ArrayList ContortPoint = new ArrayList();
-                ContortPoint = MyPlate.Contour.ContourPoints;
+                ArrayList ContourPoints = new ArrayList();
+                ContourPoints = MyPlate.Contour.ContourPoints;
 
                 // Keeps the first contour point in place and reverses the rest, so the plate runs
                 // the other way round from the same start. Four points A,B,C,D become A,D,C,B.
-                ContortPoint.Reverse(1, ContortPoint.Count - 1);
+                ContourPoints.Reverse(1, ContourPoints.Count - 1);
 
                 // Only FRONT and BEHIND swap. MIDDLE depth is left unchanged, because the
                 // thickness then straddles the contour plane either way.
@@ -991,29 +991,29 @@ namespace CS_Flip_ML029
         }
 
         private void button6_Click(object sender, EventArgs e) {
-            bool MyCreateOld = this.checkBox15.Checked;
-            int MyFunciton = this.comboBox4.SelectedIndex;
+            bool FlipDepth = this.checkBox15.Checked;
+            int MyFunction = this.comboBox4.SelectedIndex;
 
             // The index follows the comboBox4 item order: reverse normal, align to plate, align
             // and sort, pick edge, next first point.
-            switch (MyFunciton) {
+            switch (MyFunction) {
                 case 0:
                     this.PickPlane(delegate(List<ContourPlate> _List) {
-                        showReverseNormal(_List, MyCreateOld);
+                        showReverseNormal(_List, FlipDepth);
                         DrawBaseMark(_List);
                         return true;
                     }, this.checkBox14.Checked);
                     break;
                 case 1:
                     this.PickPlane(delegate(List<ContourPlate> _List, ContourPlate Plate) {
-                        MyMarkSecondMark(_List, Plate, MyCreateOld);
+                        MyMarkSecondMark(_List, Plate, FlipDepth);
                         DrawBaseMark(_List);
                         return true;
                     });
                     break;
                 case 2:
                     this.PickPlane(delegate(List<ContourPlate> _List, ContourPlate Plate) {
-                        MyMarkSecondMark(_List, Plate, MyCreateOld);
+                        MyMarkSecondMark(_List, Plate, FlipDepth);
                         ReSortPoints(_List, Plate);
                         DrawBaseMark(_List);
                         return true;
@@ -1024,8 +1024,8 @@ namespace CS_Flip_ML029
                 case 3:
                     this.PickPlane(delegate(List<ContourPlate> _List) {
                         this.TransformPickPoint(delegate(ContourPlate Plate, Point _Point, Point SecP) {
-                            FirstPointSortingMark(Plate, _Point, SecP, MyCreateOld);
-                            MyMarkSecondMark(_List, Plate, MyCreateOld);
+                            FirstPointSortingMark(Plate, _Point, SecP, FlipDepth);
+                            MyMarkSecondMark(_List, Plate, FlipDepth);
                             ReSortPoints(_List, Plate);
                             DrawBaseMark(_List);
                             return true;
@@ -1056,8 +1056,8 @@ namespace CS_Flip_ML029
         private void PickPlates(Func<List<ContourPlate>, bool> f) {
             ThreadStart _PickThread = () => {
                 try {
-                    Picker TempPiker = new Picker();
-                    ModelObjectEnumerator TempSelections = TempPiker.PickObjects(Picker.PickObjectsEnum.PICK_N_PARTS, this.localization.GetText("SelectErectionPlates"));
+                    Picker TempPicker = new Picker();
+                    ModelObjectEnumerator TempSelections = TempPicker.PickObjects(Picker.PickObjectsEnum.PICK_N_PARTS, this.localization.GetText("SelectErectionPlates"));
                     List<ContourPlate> TempList = new List<ContourPlate>();
                     while (TempSelections.MoveNext()) {
                         ContourPlate Plate = TempSelections.Current as ContourPlate;
@@ -1155,8 +1155,8 @@ namespace CS_Flip_ML029
         private void PickPlate(Func<ContourPlate, bool> f) {
             ThreadStart _PickThread = () => {
                 try {
-                    Picker _Piker = new Picker();
-                    ContourPlate TempCP = _Piker.PickObject(Picker.PickObjectEnum.PICK_ONE_PART, this.localization.GetText("SelectErectionPlate")) as ContourPlate;
+                    Picker _Picker = new Picker();
+                    ContourPlate TempCP = _Picker.PickObject(Picker.PickObjectEnum.PICK_ONE_PART, this.localization.GetText("SelectErectionPlate")) as ContourPlate;
                     f.Invoke(TempCP);
                 } catch (Exception ex) {
                     ex.ToString();
@@ -1169,10 +1169,10 @@ namespace CS_Flip_ML029
         private void TransformPickPoint(Func<ContourPlate, Point, Point, bool> f) {
             ThreadStart _TransformsThread = () => {
                 try {
-                    Picker _Piker = new Picker();
-                    var TempCP = _Piker.PickObject(Picker.PickObjectEnum.PICK_ONE_PART, localization.GetText("SelectErectionPlate")) as ContourPlate;
-                    var TempP = _Piker.PickPoint();
-                    var TempP2 = _Piker.PickPoint();
+                    Picker _Picker = new Picker();
+                    var TempCP = _Picker.PickObject(Picker.PickObjectEnum.PICK_ONE_PART, localization.GetText("SelectErectionPlate")) as ContourPlate;
+                    var TempP = _Picker.PickPoint();
+                    var TempP2 = _Picker.PickPoint();
 
                     f.Invoke(TempCP, TempP, TempP2);
                 } catch (Exception ex) {
@@ -1183,7 +1183,7 @@ namespace CS_Flip_ML029
             new Thread(_TransformsThread).Start();
         }
 
-        private static void FirstPointSortingMark(ContourPlate MyPlate, Point FirstP, Point SecP, bool MyCreatOld) {
+        private static void FirstPointSortingMark(ContourPlate MyPlate, Point FirstP, Point SecP, bool FlipDepth) {
             cs_net_lib.SetPlane setplane = new cs_net_lib.SetPlane(model);
             setplane.AddPoints(new Point[] { FirstP, SecP });
             setplane.Begin(MyPlate.GetCoordinateSystem());
@@ -1255,7 +1255,7 @@ namespace CS_Flip_ML029
 
                 // Reversing the point order turns the plate normal round. Swapping depth here
                 // keeps the material on the same side when the option is on.
-                if (MyCreatOld) {
+                if (FlipDepth) {
                     if (MyPlate.Position.Depth == Position.DepthEnum.BEHIND) {
                         MyPlate.Position.Depth = Position.DepthEnum.FRONT;
                     } else {
@@ -1275,9 +1275,9 @@ namespace CS_Flip_ML029
             double PlateAngle = cs_net_lib.Extensions.Extensions.ToDegree(PickedLine.GetDirectionVector().GetAngleBetween(PlateAxisX));
             // A plate x axis within 5 degrees of the reverse of the picked line means the plate
             // still runs against the pick. The plate is then reversed once more through
-            // ExpPositonByFirstPoint.
+            // ReverseNormalByFirstPoint.
             if (cs_net_lib.Compare.GE(PlateAngle, 175.0) && cs_net_lib.Compare.LE(PlateAngle, 185.0)) {
-                ExpPositonByFirstPoint(MyPlate, MyCreatOld);
+                ReverseNormalByFirstPoint(MyPlate, FlipDepth);
             }
 
             setplane.End();
@@ -1323,15 +1323,15 @@ namespace CS_Flip_ML029
             }
         }
 
-        private static void showReverseNormal(List<ContourPlate> _List, bool MyCreatOld) {
+        private static void showReverseNormal(List<ContourPlate> _List, bool FlipDepth) {
             for (int i = 0; i < _List.Count; i++) {
                 var uiPlate = _List[i];
-                var toBool = MyCreatOld;
-                ExpPositonByFirstPoint(uiPlate, toBool);
+                var toBool = FlipDepth;
+                ReverseNormalByFirstPoint(uiPlate, toBool);
             }
         }
 
-        private static void ExpPositonByFirstPoint(ContourPlate MyPlate, bool MyCreatOld) {
+        private static void ReverseNormalByFirstPoint(ContourPlate MyPlate, bool FlipDepth) {
             ArrayList myPoint = MyPlate.Contour.ContourPoints;
             ContourPoint firstP = (ContourPoint)myPoint[0];
 
@@ -1347,7 +1347,7 @@ namespace CS_Flip_ML029
 
             // Unlike StartFlip for plates, MIDDLE depth also becomes BEHIND here, because anything
             // that is not BEHIND becomes BEHIND.
-            if (MyCreatOld) {
+            if (FlipDepth) {
                 if (MyPlate.Position.Depth == Position.DepthEnum.BEHIND) {
                     MyPlate.Position.Depth = Position.DepthEnum.FRONT;
                 } else {
@@ -1358,7 +1358,7 @@ namespace CS_Flip_ML029
             MyPlate.Modify();
         }
 
-        private static void MyMarkSecondMark(List<ContourPlate> List_P, ContourPlate Plate, bool MyCreatOld) {
+        private static void MyMarkSecondMark(List<ContourPlate> List_P, ContourPlate Plate, bool FlipDepth) {
             CoordinateSystem CoorA = Plate.GetCoordinateSystem();
             Point originCoor = CoorA.Origin;
             Vector aVector = Plate.GetCoordinateSystem().AxisX;
@@ -1383,7 +1383,7 @@ namespace CS_Flip_ML029
                     // This runs once per contour point while the normals differ. A plate with n
                     // points can be reversed up to n times, so an even count brings it back to its
                     // starting order.
-                    ExpPositonByFirstPoint(tempPlateBx, MyCreatOld);
+                    ReverseNormalByFirstPoint(tempPlateBx, FlipDepth);
                 }
             }
         }
