@@ -91,7 +91,6 @@ namespace CS_Flip_ML029
                     if (TempSelections.GetSize() == 0) {
                         MessageBox.Show(this.localization.GetText("SelectObjects"));
                     }
-                    TempSelector = null;
                 } else {
                     Picker Picker = new Picker();
                     TempSelections = Picker.PickObjects(Picker.PickObjectsEnum.PICK_N_PARTS, this.localization.GetText("SelectParts"));
@@ -118,7 +117,7 @@ namespace CS_Flip_ML029
                         }
                         // The identifier check sits in the same condition as the type test, so a
                         // plate picked twice is added once.
-                        if (TempSelections.Current is ContourPlate && (!TempList_CPID.Contains(((Tekla.Structures.Model.Object)TempSelections.Current).Identifier.ID))) {
+                        if (TempSelections.Current is ContourPlate && (!TempList_CPID.Contains(TempSelections.Current.Identifier.ID))) {
                             ContourPlate _Plate = (ContourPlate)TempSelections.Current;
                             TempList_CPID.Add(_Plate.Identifier.ID);
                             TempList_CP.Add(_Plate);
@@ -163,8 +162,7 @@ namespace CS_Flip_ML029
             for (int i = 0; i < List_P.Count; i++) {
                 ContourPlate MyPlate = List_P[i];
                 
-                ArrayList ContourPoints = new ArrayList();
-                ContourPoints = MyPlate.Contour.ContourPoints;
+                ArrayList ContourPoints = MyPlate.Contour.ContourPoints;
 
                 // Keeps the first contour point in place and reverses the rest, so the plate runs
                 // the other way round from the same start. Four points A,B,C,D become A,D,C,B.
@@ -194,13 +192,6 @@ namespace CS_Flip_ML029
             for (int i = 0; i < List_B.Count; i++) {
                 Beam MyBeam = List_B[i];
 
-                Point TempP_Start = MyBeam.StartPoint;
-                Point TempP_End = MyBeam.EndPoint;
-
-                String _Name = MyBeam.Name;
-                Position _Position = MyBeam.Position;
-                Vector _TempVector_SP = MyBeam.EndPointOffset;
-
                 Point TempP = null;
 
                 int Temp_if = 0;
@@ -215,7 +206,7 @@ namespace CS_Flip_ML029
                     double y = MyBeam.EndPoint.Y - MyBeam.StartPoint.Y;
                     // A horizontal span of 0.01 or less counts as vertical. For example, points
                     // (0,0,0) and (0.005,0,3000) give 0.005.
-                    double xy = Math.Abs(Math.Sqrt(x * x + y * y));
+                    double xy = Math.Sqrt(x * x + y * y);
                     if (xy <= 0.01) {
                         Temp_if = 1;
                     }
@@ -247,7 +238,6 @@ namespace CS_Flip_ML029
                         double T;
 
                         //EndPointOffset
-                        T = 0;
                         // The start and end offsets trade places because the end points are
                         // swapped later. Dx and Dy are negated because the local x and y axes turn
                         // round. Dz keeps its sign.
@@ -396,13 +386,6 @@ namespace CS_Flip_ML029
             for (int i = 0; i < List_B.Count; i++) {
                 Brep MyBeam = List_B[i];
 
-                Point TempP_Start = MyBeam.StartPoint;
-                Point TempP_End = MyBeam.EndPoint;
-
-                String _Name = MyBeam.Name;
-                Position _Position = MyBeam.Position;
-                Vector _TempVector_SP = MyBeam.EndPointOffset;
-
                 Point TempP = null;
 
                 // Freeform parts always take the horizontal-beam rules. There is no check here for
@@ -428,7 +411,6 @@ namespace CS_Flip_ML029
                     double T;
 
                     //EndPointOffset
-                    T = 0;
                     T = MyBeam.StartPointOffset.Dx;
                     MyBeam.StartPointOffset.Dx = -MyBeam.EndPointOffset.Dx;
                     MyBeam.EndPointOffset.Dx = -T;
@@ -526,8 +508,7 @@ namespace CS_Flip_ML029
             for (int i = 0; i < List_B.Count; i++) {
                 this.MyBeam = List_B[i];
 
-                CoordinateSystem CoorSrt = new CoordinateSystem();
-                CoorSrt = this.MyBeam.GetCoordinateSystem();
+                CoordinateSystem CoorSrt = this.MyBeam.GetCoordinateSystem();
 
                 double _SecPosX = 0, _SecPosY = 0, _SecPosZ = 0;
                 // Parts without all three SECPOS report properties are skipped without a message
@@ -651,8 +632,6 @@ namespace CS_Flip_ML029
                             this.MyBeam.Position.PlaneOffset = PlaneOffset;
                             if (this.MyBeam.Position.Depth == Position.DepthEnum.BEHIND) {
                                 this.MyBeam.Position.DepthOffset = -1.0 * this.MyBeam.Position.DepthOffset + (2.0 * _CopyPostion_Clone.DepthOffset);
-                            } else if (this.MyBeam.Position.Depth == Position.DepthEnum.FRONT) {
-                                this.MyBeam.Position.DepthOffset = this.MyBeam.Position.DepthOffset;
                             }
                         }
                     }
@@ -694,8 +673,7 @@ namespace CS_Flip_ML029
             for (int i = 0; i < List_B.Count; i++) {
                 this.brep = List_B[i];
 
-                CoordinateSystem CoorSrt = new CoordinateSystem();
-                CoorSrt = this.brep.GetCoordinateSystem();
+                CoordinateSystem CoorSrt = this.brep.GetCoordinateSystem();
 
                 double _SecPosX = 0.0, _SecPosY = 0.0, _SecPosZ = 0.0;
                 // Freeform parts without all three SECPOS values are skipped without a message.
@@ -802,8 +780,6 @@ namespace CS_Flip_ML029
                             this.brep.Position.PlaneOffset = PlaneOffset;
                             if (this.brep.Position.Depth == Position.DepthEnum.BEHIND) {
                                 this.brep.Position.DepthOffset = -1.0 * this.brep.Position.DepthOffset + (2.0 * _CopyPostion_Clone.DepthOffset);
-                            } else if (this.brep.Position.Depth == Position.DepthEnum.FRONT) {
-                                this.brep.Position.DepthOffset = this.brep.Position.DepthOffset;
                             }
                         }
                     }
@@ -979,8 +955,6 @@ namespace CS_Flip_ML029
         }
 
         private void comboBox4_SelectedIndexChanged(object sender, EventArgs e) {
-            int SelectedIndex = this.comboBox4.SelectedIndex;
-
             // The use-selected option applies only to Reverse normal and Next first point. The
             // align and pick-edge modes choose plates their own way.
             if (this.comboBox4.SelectedIndex == 4 || this.comboBox4.SelectedIndex == 0) {
@@ -1287,7 +1261,7 @@ namespace CS_Flip_ML029
             // Redraws the visible views so the changed contours show before the axes are drawn.
             var uiView = ViewHandler.GetVisibleViews();
             while (uiView.MoveNext()) {
-                bool _Re = ViewHandler.RedrawView(uiView.Current);
+                ViewHandler.RedrawView(uiView.Current);
             }
 
             showGlobalAxisByPlate(List_P);
@@ -1295,13 +1269,12 @@ namespace CS_Flip_ML029
 
         private static void MarkTo1(List<ContourPlate> List_P) {
             for (int i = 0; i < List_P.Count; i++) {
-                var CP = List_P[i] as ContourPlate;
-                MarkTo1Mark(CP);
+                MarkTo1Mark(List_P[i]);
             }
         }
 
         private static void MarkTo1Mark(ContourPlate MyPlate) {
-            var tempSelected = MyPlate.Select();
+            MyPlate.Select();
             ArrayList myPoint = MyPlate.Contour.ContourPoints;
             // Shift 1 moves the second point to the front. A,B,C,D becomes B,C,D,A, so each run
             // advances the first point by one.
@@ -1309,8 +1282,7 @@ namespace CS_Flip_ML029
 
             MyPlate.Contour.ContourPoints = new ArrayList();
             for (var ii = 0; ii < myPoint.Count; ii++) {
-                var iiinex = (ii + Shift) % myPoint.Count;
-                MyPlate.Contour.ContourPoints.Add(myPoint[iiinex]);
+                MyPlate.Contour.ContourPoints.Add(myPoint[(ii + Shift) % myPoint.Count]);
             }
 
             MyPlate.Modify();
@@ -1325,22 +1297,14 @@ namespace CS_Flip_ML029
 
         private static void showReverseNormal(List<ContourPlate> _List, bool FlipDepth) {
             for (int i = 0; i < _List.Count; i++) {
-                var uiPlate = _List[i];
-                var toBool = FlipDepth;
-                ReverseNormalByFirstPoint(uiPlate, toBool);
+                ReverseNormalByFirstPoint(_List[i], FlipDepth);
             }
         }
 
         private static void ReverseNormalByFirstPoint(ContourPlate MyPlate, bool FlipDepth) {
             ArrayList myPoint = MyPlate.Contour.ContourPoints;
-            ContourPoint firstP = (ContourPoint)myPoint[0];
+            myPoint.Reverse();
 
-            // newPoint and myPoint are the same ArrayList, so Reverse also reorders myPoint. Only
-            // its Count is used afterwards.
-            ArrayList newPoint = myPoint;
-            newPoint.Reverse();
-
-            MyPlate.Contour.ContourPoints = newPoint;
             // After the reverse the old first point sits at index Count - 1. Rotating from there
             // makes it first again. A,B,C,D becomes D,C,B,A and then A,D,C,B.
             ResortPointsByFirst(MyPlate, myPoint.Count - 1);
@@ -1419,8 +1383,6 @@ namespace CS_Flip_ML029
                 }
             }
 
-            ContourPoint FirstP = (ContourPoint)List_Point[Index];
-
             ResortPointsByFirst(CurPlate, Index);
             setplane.End();
         }
@@ -1434,11 +1396,11 @@ namespace CS_Flip_ML029
             CurPlate.Contour.ContourPoints = new ArrayList();
 
             for (int i = _FirstX; i < data.Count; i++) {
-                int j = CurPlate.Contour.ContourPoints.Add((ContourPoint)data[i]);
+                CurPlate.Contour.ContourPoints.Add(data[i]);
             }
 
             for (int i = 0; i < _FirstX; i++) {
-                CurPlate.Contour.ContourPoints.Add((ContourPoint)data[i]);
+                CurPlate.Contour.ContourPoints.Add(data[i]);
             }
 
             CurPlate.Modify();
