@@ -194,11 +194,11 @@ namespace CS_Flip_ML029
 
                 Point TempP = null;
 
-                int Temp_if = 0;
+                int Temp_Vertical = 0;
                 // Columns and vertical beams take the FRONT/BACK rotation and depth branch. Other
                 // beams take TOP/BELOW and plane.
                 if (MyBeam.Type == Beam.BeamTypeEnum.COLUMN) {
-                    Temp_if = 1;
+                    Temp_Vertical = 1;
                 }
 
                 if (MyBeam.Type == Beam.BeamTypeEnum.BEAM) {
@@ -208,12 +208,12 @@ namespace CS_Flip_ML029
                     // (0,0,0) and (0.005,0,3000) give 0.005.
                     double xy = Math.Sqrt(x * x + y * y);
                     if (xy <= 0.01) {
-                        Temp_if = 1;
+                        Temp_Vertical = 1;
                     }
                 }
 
                 if (this.comboBox1.SelectedIndex == 0) {
-                    if (Temp_if == 0) {
+                    if (Temp_Vertical == 0) {
                         if (MyBeam.Position.Rotation == Position.RotationEnum.TOP) {
                             MyBeam.Position.Rotation = Position.RotationEnum.BELOW;
                         } else if (MyBeam.Position.Rotation == Position.RotationEnum.BELOW) {
@@ -253,7 +253,7 @@ namespace CS_Flip_ML029
                         MyBeam.StartPointOffset.Dz = MyBeam.EndPointOffset.Dz;
                         MyBeam.EndPointOffset.Dz = T;
                     }
-                    if (Temp_if == 1) {
+                    if (Temp_Vertical == 1) {
                         if (MyBeam.Position.Rotation == Position.RotationEnum.FRONT) {
                             MyBeam.Position.Rotation = Position.RotationEnum.BACK;
                         } else if (MyBeam.Position.Rotation == Position.RotationEnum.BACK) {
@@ -275,7 +275,7 @@ namespace CS_Flip_ML029
                 // With Advanced mode, checkBox5, checkBox6 and checkBox7 take effect. In Standard
                 // mode they are disabled and ignored.
                 if (this.comboBox1.SelectedIndex == 1) {
-                    if (Temp_if == 0) {
+                    if (Temp_Vertical == 0) {
                         // With swapped rotation, a horizontal beam toggles FRONT and BACK. The
                         // rotation offset keeps its sign on this path.
                         if (this.checkBox5.Checked) {
@@ -333,7 +333,7 @@ namespace CS_Flip_ML029
                             MyBeam.EndPointOffset.Dz = T;
                         }
                     }
-                    if (Temp_if == 1) {
+                    if (Temp_Vertical == 1) {
                         if (this.checkBox5.Checked) {
                             if (MyBeam.Position.Rotation == Position.RotationEnum.TOP) {
                                 MyBeam.Position.Rotation = Position.RotationEnum.BELOW;
@@ -1375,10 +1375,10 @@ namespace CS_Flip_ML029
             // done in the reference plate's work plane. When no point satisfies both, index 0
             // stays.
             for (int _FirstX = 0; (_FirstX < List_Point.Count); _FirstX++) {
-                ContourPoint PX = (ContourPoint)List_Point[_FirstX];
-                ContourPoint PY = (ContourPoint)List_Point[Index];
+                ContourPoint Candidate = (ContourPoint)List_Point[_FirstX];
+                ContourPoint Best = (ContourPoint)List_Point[Index];
 
-                if (cs_net_lib.Compare.LE(PX.X, PY.X) && cs_net_lib.Compare.LE(PX.Y, PY.Y)) {
+                if (cs_net_lib.Compare.LE(Candidate.X, Best.X) && cs_net_lib.Compare.LE(Candidate.Y, Best.Y)) {
                     Index = _FirstX;
                 }
             }
