@@ -163,13 +163,10 @@ namespace Tekla.Structures.Model
         public int ID;
     }
 
-    public abstract class Object
+    public abstract class ModelObject
     {
         public Identifier Identifier = new Identifier();
-    }
 
-    public abstract class ModelObject : Object
-    {
         internal abstract string Kind { get; }
 
         /// <summary>Reads the fields from the stored part, turning points into the current work plane.</summary>
